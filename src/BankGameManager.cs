@@ -41,6 +41,7 @@ public class BankGameManager : MonoBehaviour {
 		print ("Total Cash Places: " + CashPlacesCount);
 
 		DriveCarPlace.SetActive (false);
+		btnTap = GameObject.Find ("BtnTap").GetComponent<AudioSource>();
 
 	}
 

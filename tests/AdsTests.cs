@@ -1,0 +1,23 @@
+using System.Threading;
+using SelteMex;
+using UnityEngine;
+using Xunit;
+
+// Ads helper (job 27).
+public class AdsTests : Game
+{
+	[Fact]
+	public void TimerHandlerRetriesUntilAnInterstitialShowsThenGoes () {
+		var helper = new GameObject ("AdHelper");
+		helper.AddComponent<TimerHandler> ().StartInvokeRepeating ();
+		Wait (2);
+		Assert.Contains ("Chartboost interstitial shown: Home Screen", Printed);
+		Assert.True (MelrovikAds.canCallAdFail);
+		Assert.Null (Find ("AdHelper"));
+
+		TimerHandler.SetTimer ();
+		for (int i = 0; i < 30 && TimerHandler.aTime.Enabled; i++) Thread.Sleep (100);
+		Assert.False (TimerHandler.aTime.Enabled);
+		Assert.Equal (2, Printed.Split ("interstitial shown: Home Screen").Length - 1);
+	}
+}
