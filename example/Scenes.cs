@@ -9,7 +9,7 @@ public static class Scenes
 {
 	public static void Register () {
 		Host.scenes = new List<KeyValuePair<string, System.Action>> {
-			new ("MainMenu", MainMenuScene), new ("Level1", null), new ("Milk2", null), new ("Milk3", null),
+			new ("MainMenu", MainMenuScene), new ("Level1", Level1Scene), new ("Milk2", null), new ("Milk3", null),
 			new ("Milk4", null), new ("Bank", null), new ("Ship", null),
 		};
 	}
@@ -90,11 +90,101 @@ public static class Scenes
 
 	// A menu figure: walks once NavAgentMove is turned on.
 	static GameObject Figure (string name, bool police) {
-		GameObject g = Obj (name);
-		Add<Animator> (g);
-		Add<NavMeshAgent> (g);
-		Add<NavAgentMove> (g, false).police = police;
-		Add<AIEnemyHit> (g);
+		GameObject g = Person (Obj (name), police, 0);
+		g.GetComponent<NavAgentMove> ().enabled = false;
 		return g;
+	}
+
+	static GameObject Person (GameObject g, bool police, float reach) {
+		Add<Animator> (g);
+		Add<NavMeshAgent> (g).stoppingDistance = reach;
+		Add<NavAgentMove> (g).police = police;
+		Add<AIEnemyHit> (g);
+		Add<IsHittingScript> (g);
+		Add<CapsuleCollider> (g);
+		return g;
+	}
+
+	static HealthScript Health (GameObject g) {
+		HealthScript h = Add<HealthScript> (g);
+		h.Bar = Obj ("Bar", Obj ("BarHolder", g));
+		return h;
+	}
+
+	static GameObject Weapon (string name, GameObject owner, bool active, bool bat = false) {
+		GameObject w = Obj (name, owner, active);
+		Add<WeaponHit> (w).hasBat = bat;
+		Add<Collider> (w);
+		return w;
+	}
+
+	static void Level1Scene () {
+		GameObject cam = Obj ("Main Camera", tag: "MainCamera");
+		Add<Camera> (cam);
+		GameObject audios = Obj ("Audios");
+		foreach (string n in new[] { "Buzzer", "LevelSuccessSound", "LevelFailSound" }) Add<AudioSource> (Obj (n, audios));
+		AssignPArticleList particles = Add<AssignPArticleList> (Obj ("ParticleList"));
+		particles.particlesList = Enumerable.Range (0, 9).Select (i => Obj ("HitParticle" + i, particles.gameObject)).ToArray ();
+		particles.bloodParticle = Obj ("BloodParticle", particles.gameObject);
+		particles.HitSound = Add<AudioSource> (particles.gameObject);
+		particles.soundList = Enumerable.Range (1, 3).Select (i => new AudioClip { name = "Hit" + i }).ToArray ();
+		foreach (Vector3 p in new[] { new Vector3 (10, 0, -10), new Vector3 (-10, 0, -10), new Vector3 (0, 0, 10) })
+			Obj ("PrisonerPosition", tag: "PrisonerPosition").transform.position = p;
+
+		UIManager ui = Add<UIManager> (Obj ("UIManager"));
+		ui.GameplayUI = Obj ("GameplayUI", ui.gameObject);
+		ui.weaponBtn = Obj ("weaponBtn", ui.GameplayUI);
+		ui.shieldBtn = Obj ("shieldBtn", ui.GameplayUI);
+		ui.hint = Obj ("hint", ui.GameplayUI, false);
+		ui.LevelSuccessPanel = Slide (Obj ("LevelSuccessPanel", ui.gameObject), new Vector3 (0, -20, 0), Vector3.zero);
+		ui.LevelFailPanel = Slide (Obj ("LevelFailPanel", ui.gameObject), new Vector3 (0, -20, 0), Vector3.zero);
+		Slider slider = Add<Slider> (Obj ("PlayerSlider", ui.gameObject));
+		slider.value = 1;
+
+		GameObject player = Person (Obj ("Player", tag: "Player"), false, 0);
+		ui.RadarCam = Obj ("RadarCam", player);
+		Add<Camera> (ui.RadarCam);
+		Obj ("RadarMark", player);
+		Add<Camera> (Obj ("EndCam", player, false, "MainCamera"));
+		GameObject fists = Weapon ("Fists", player, true), bat = Weapon ("Bat", player, false, true);
+		Health (player).PlayerSlider = slider;
+		ActiveWeapon arms = Add<ActiveWeapon> (player);
+		arms.Weapon = bat;
+		arms.Shield = Obj ("Shield", player, false);
+		Add<HeroCtrl> (player).weapons = new[] { fists, bat };
+		Add<HeroCamera> (player).cam = cam.transform;
+		Add<Radar> (player).blip = Obj ("RadarBlip");
+
+		GameObject prisoner = Person (Obj ("prisoner", active: false, tag: "Prisoner"), true, 1.5f);
+		prisoner.transform.position = new Vector3 (0, 0, 8);
+		Health (prisoner);
+		Add<RandomIdleAnim> (prisoner, false);
+		Weapon ("Hands", prisoner, true);
+		Add<ActiveWeapon> (prisoner).Weapon = Weapon ("PrisonerBat", prisoner, false);
+
+		GameObject police = Person (Obj ("policeMan", active: false, tag: "Police"), true, 1.5f);
+		police.GetComponent<NavAgentMove> ().enabled = false;
+		Obj ("PoliceCam", police);
+		Obj ("PoliceMark", police);
+		Weapon ("Baton", police, true);
+		Add<HeroCamera> (police);
+		Add<HeroCtrl> (police);
+		Add<PolicePrefatHit> (police);
+
+		GameObject gangster = Person (Obj ("Gangster", active: false, tag: "Prisoner"), true, 1.5f);
+		gangster.transform.position = new Vector3 (-5, 0, 8);
+		gangster.GetComponent<NavAgentMove> ().FollowObject = player;
+		Health (gangster);
+
+		GeneratePrisoners gen = Add<GeneratePrisoners> (Obj ("generatePrisons"));
+		gen.Player = player;
+		gen.prisoner = prisoner;
+		gen.policeMan = police;
+		gen.Gangster = gangster;
+		gen.PrisonerCountText = Add<Text> (Obj ("PrisonerCountText", ui.gameObject));
+		gen.easyLevelAnimator = new RuntimeAnimatorController { name = "EasyLevel" };
+
+		GameObject car = Obj ("PoliceCar");
+		Add<PoliceLiteScript> (car).lights = Enumerable.Range (1, 4).Select (i => Obj ("Light" + i, car)).ToArray ();
 	}
 }

@@ -29,4 +29,21 @@ public abstract class Game : IDisposable
 	protected static void Call (string name, string method, object arg = null) { Find (name).SendMessage (method, arg); }
 	protected static void Wait (float seconds) { Host.Run (seconds); }
 	protected static Vector3 Position (string name) { return Find (name).transform.position; }
+
+	// Runs frames until the condition holds; false if it never did within the time.
+	protected static bool WaitFor (Func<bool> condition, float seconds) {
+		for (int n = (int)(seconds / 0.02f); n > 0 && !condition (); n--) Host.Frame ();
+		return condition ();
+	}
+
+	// From the menu: Play, the mode, the level; the fight is loaded.
+	protected static void Play (string mode, int level) {
+		Call ("MainMenu", "PlayBtnPressed");
+		Wait (2);
+		Call ("MainMenu", "ModeSelect", Find (mode));
+		Wait (2);
+		Call ("MainMenu", "LevelSelected", level);
+		Wait (1);
+		Assert.Equal (1, Application.loadedLevel);
+	}
 }

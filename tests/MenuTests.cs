@@ -56,15 +56,10 @@ public class MenuTests : Game
 
 	[Fact]
 	public void ChoosingALevelSavesItAndLoadsTheFight () {
-		Call ("MainMenu", "PlayBtnPressed");
-		Wait (2);
-		Call ("MainMenu", "ModeSelect", Find ("easy"));
-		Wait (2);
-		Call ("MainMenu", "LevelSelected", 1);
-		Wait (1);
-		Assert.Equal (1, PlayerPrefs.GetInt ("LevelSelected"));
+		Play ("easy", 4);
+		Assert.Equal (4, PlayerPrefs.GetInt ("LevelSelected"));
 		Assert.Equal (1, LoadingTimer.iterator);
-		Assert.Contains ("Scene Level1 is not built", Printed);
+		Assert.Equal (4, Find ("generatePrisons").GetComponent<GeneratePrisoners> ().levelNumber);
 	}
 
 	[Fact]
