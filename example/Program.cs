@@ -23,7 +23,10 @@ static class Program
 
 	static void Run (string[] w) {
 		switch (w[0]) {
-		case "load": Host.Load (int.TryParse (w[1], out int level) ? level : w[1]); break;
+		case "load":
+			Host.Load (int.TryParse (w[1], out int level) ? level : w[1]);
+			Host.Frame ();
+			break;
 		case "frames": for (int i = int.Parse (w[1]); i > 0; i--) Host.Frame (); break;
 		case "wait": Host.Run (Number (w[1])); break;
 		case "click": Host.Click (Number (w[1]), Number (w[2])); Host.Frame (); break;
@@ -35,8 +38,8 @@ static class Program
 		case "stay":
 			bool touched = false;
 			for (int n = (int)Math.Round (Number (w[3]) / 0.02); n > 0; n--) {
-				touched |= Host.Contact (GameObject.Find (w[1]), GameObject.Find (w[2]), "OnTriggerStay");
 				Host.Frame ();
+				touched |= Host.Contact (GameObject.Find (w[1]), GameObject.Find (w[2]), "OnTriggerStay");
 			}
 			if (!touched) Console.WriteLine ("no contact");
 			break;

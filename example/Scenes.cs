@@ -9,8 +9,8 @@ public static class Scenes
 {
 	public static void Register () {
 		Host.scenes = new List<KeyValuePair<string, System.Action>> {
-			new ("MainMenu", MainMenuScene), new ("Level1", Level1Scene), new ("Milk2", null), new ("Milk3", null),
-			new ("Milk4", null), new ("Bank", null), new ("Ship", null),
+			new ("MainMenu", MainMenuScene), new ("Level1", Level1Scene), new ("Milk2", MilkScene), new ("Milk3", MilkScene),
+			new ("Milk4", MilkScene), new ("Bank", null), new ("Ship", ShipScene),
 		};
 	}
 
@@ -186,5 +186,52 @@ public static class Scenes
 
 		GameObject car = Obj ("PoliceCar");
 		Add<PoliceLiteScript> (car).lights = Enumerable.Range (1, 4).Select (i => Obj ("Light" + i, car)).ToArray ();
+	}
+
+	// Milk round: MilkManager and GameManager number the levels by the loaded index (2, 3, 4).
+	static void MilkScene () {
+		GameManager gm = Add<GameManager> (Obj ("GameManager"));
+		gm.GameplayUI = Obj ("GameplayUI", active: false);
+		gm.LevelSuccessPanel = Slide (Obj ("LevelSuccessPanel"), new Vector3 (0, -20, 0), Vector3.zero);
+		Add<AnimationCamScript> (Obj ("AnimationCam"));
+		GameObject tank = Obj ("TankFill");
+		Add<Image> (tank);
+		GameObject shop = Obj ("MilkShop");
+		MilkManager milk = Add<MilkManager> (shop);
+		milk.MilkBottles_Required = 3;
+		milk.TankFill_Slider = tank;
+		Add<Collider> (shop);
+		Add<Renderer> (shop);
+		Add<Text> (Obj ("MilkBottleNum"));
+		Add<Text> (Obj ("DropPoints_Num"));
+		Add<Slider> (Obj ("FillSlider"));
+		GameObject drop = Obj ("DropSlider");
+		Add<Slider> (drop);
+		for (int i = 1; i <= 3; i++) {
+			GameObject house = Obj ("House" + i);
+			MilkCustomer customer = Add<MilkCustomer> (house);
+			customer.MilkDrop_Slider = drop;
+			customer.TankFill_Slider = tank;
+			Add<Collider> (house);
+			Add<Renderer> (house);
+			Add<ParticleEmitter> (house, false);
+		}
+		GameObject vehicle = Obj ("Vehicle", tag: "Vehicle");
+		vehicle.AddComponent<Rigidbody> ();
+		Add<Collider> (vehicle);
+		GameObject car = Obj ("Car");
+		Add<Collider> (Obj ("Player", car, tag: "Player"));
+		Add<Animator> (Obj ("car2", car), false);
+		GameObject man = Obj ("Man");
+		Add<ManCollision> (man).canCollide = true;
+		Add<ManWalk> (man);
+		Add<Animator> (man);
+		man.AddComponent<Rigidbody> ();
+		Add<CapsuleCollider> (man);
+	}
+
+	static void ShipScene () {
+		Add<ShipGameManager> (Obj ("GameManager")).GameplayUI = Obj ("GameplayUI", active: false);
+		Add<AnimationCompleteMethods> (Obj ("CraneCam"));
 	}
 }

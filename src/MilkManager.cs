@@ -61,7 +61,7 @@ public class MilkManager : MonoBehaviour
 	public void EmptyMilkTanker ()
 	{
 		rate += Time.deltaTime;
-		if(Application.loadedLevel == 1)
+		if(Application.loadedLevel != 3)
 		{
 			TankFill_Slider.GetComponent<UnityEngine.UI.Image>().fillAmount = Mathf.Lerp (1, 0, rate/10f);
 		}

@@ -30,6 +30,20 @@ public abstract class Game : IDisposable
 	protected static void Wait (float seconds) { Host.Run (seconds); }
 	protected static Vector3 Position (string name) { return Find (name).transform.position; }
 
+	// Loads a scene and runs its first frame, as the example's load does.
+	protected static void Open (int level) {
+		Host.Load (level);
+		Host.Frame ();
+	}
+
+	// a touches b (OnTriggerStay) every frame for the time.
+	protected static void Stay (string a, string b, float seconds) {
+		for (int n = (int)Math.Round (seconds / 0.02f); n > 0; n--) {
+			Host.Frame ();
+			Host.Contact (Find (a), Find (b), "OnTriggerStay");
+		}
+	}
+
 	// Runs frames until the condition holds; false if it never did within the time.
 	protected static bool WaitFor (Func<bool> condition, float seconds) {
 		for (int n = (int)(seconds / 0.02f); n > 0 && !condition (); n--) Host.Frame ();
