@@ -60,7 +60,7 @@ static class Program
 	}
 
 	static void Show (GameObject g) {
-		Console.WriteLine (g.name + ": active " + g.activeSelf + ", tag " + g.tag + ", position " + g.transform.position + ", localScale " + g.transform.localScale);
+		Console.WriteLine (g.name + ": active " + g.activeSelf + ", tag " + g.tag + ", position " + g.transform.position + ", rotation " + g.transform.rotation + ", localScale " + g.transform.localScale);
 		foreach (Component c in Host.Components (g).Skip (1)) {
 			string s = "  " + c.GetType ().Name + (c is Behaviour b ? " enabled " + b.enabled : "");
 			const BindingFlags own = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;

@@ -10,7 +10,7 @@ public static class Scenes
 	public static void Register () {
 		Host.scenes = new List<KeyValuePair<string, System.Action>> {
 			new ("MainMenu", MainMenuScene), new ("Level1", Level1Scene), new ("Milk2", MilkScene), new ("Milk3", MilkScene),
-			new ("Milk4", MilkScene), new ("Bank", null), new ("Ship", ShipScene),
+			new ("Milk4", MilkScene), new ("Bank", BankScene), new ("Ship", ShipScene),
 		};
 	}
 
@@ -233,5 +233,24 @@ public static class Scenes
 	static void ShipScene () {
 		Add<ShipGameManager> (Obj ("GameManager")).GameplayUI = Obj ("GameplayUI", active: false);
 		Add<AnimationCompleteMethods> (Obj ("CraneCam"));
+	}
+
+	static void BankScene () {
+		Obj ("Player");
+		Add<AudioSource> (Obj ("BtnTap"));
+		BankGameManager bank = Add<BankGameManager> (Obj ("GameManager"));
+		bank.CashPlacesParent = Obj ("CashPlacesParent");
+		for (int i = 1; i <= 3; i++) Obj ("CashPlace" + i, bank.CashPlacesParent);
+		bank.LastCashPlace = Obj ("LastCashPlace");
+		bank.DriveCarPlace = Obj ("DriveCarPlace");
+		bank.GameplayUI = Obj ("GameplayUI");
+		bank.LevelSuccessPanel = Slide (Obj ("LevelSuccessPanel"), new Vector3 (0, -20, 0), Vector3.zero);
+		bank.LevelFailPanel = Slide (Obj ("LevelFailPanel"), new Vector3 (0, -20, 0), Vector3.zero);
+		bank.PausePanel = Slide (Obj ("PausePanel"), new Vector3 (0, -20, 0), Vector3.zero);
+		bank.FirstDoorAnimation = Slide (Obj ("FirstDoor"), Vector3.zero, new Vector3 (3, 0, 0)).GetComponent<TweenPosition> ();
+		GameObject frame = Obj ("SecondDoorFrame");
+		Add<TweenRotation> (frame, false).to = new Vector3 (0, 90, 0);
+		bank.SecondDoorAnimation = Add<TweenRotation> (Obj ("SecondDoor", frame), false);
+		bank.SecondDoorAnimation.to = new Vector3 (0, -90, 0);
 	}
 }

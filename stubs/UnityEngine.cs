@@ -114,8 +114,11 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider> (); } }
 		public void SendMessage (string method, object arg = null) {
 			bool found = false;
-			foreach (var m in components.OfType<MonoBehaviour> ().ToArray ())
-				found |= Host.Call (m, method, arg == null ? new object[0] : new[] { arg }) != Host.Missing;
+			foreach (var m in components.OfType<MonoBehaviour> ().ToArray ()) {
+				object r = Host.Call (m, method, arg == null ? new object[0] : new[] { arg });
+				if (r is IEnumerator e) Host.Start (m, e);
+				found |= r != Host.Missing;
+			}
 			if (!found) Console.WriteLine ("SendMessage " + method + " has no receiver!");
 		}
 
