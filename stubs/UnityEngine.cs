@@ -28,10 +28,6 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad (Object o) {
 			((o as Component)?.gameObject ?? (GameObject)o).keep = true;
 		}
-		public static Object Instantiate (Object original) {
-			GameObject src = original as GameObject ?? ((Component)original).gameObject;
-			return Instantiate (original, src.transform.position, src.transform.rotation);
-		}
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object> ();
@@ -165,7 +161,6 @@ namespace UnityEngine
 			set { up?.children.Remove (this); up = value; value?.children.Add (this); }
 		}
 		public Transform root { get { return up == null ? this : up.root; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int i) { return children[i]; }
 		public Transform FindChild (string n) { return children.FirstOrDefault (c => c.name == n); }
 		public IEnumerator GetEnumerator () { return children.ToList ().GetEnumerator (); }
