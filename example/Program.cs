@@ -36,12 +36,7 @@ static class Program
 		case "trigger": Contact (w[1], w[2], "OnTrigger" + w[3]); break;
 		case "collide": Contact (w[1], w[2], "OnCollisionEnter"); break;
 		case "stay":
-			bool touched = false;
-			for (int n = (int)Math.Round (Number (w[3]) / 0.02); n > 0; n--) {
-				Host.Frame ();
-				touched |= Host.Contact (GameObject.Find (w[1]), GameObject.Find (w[2]), "OnTriggerStay");
-			}
-			if (!touched) Console.WriteLine ("no contact");
+			if (!Host.Stay (w[1], w[2], Number (w[3]))) Console.WriteLine ("no contact");
 			break;
 		case "show": Show (Find (w[1])); break;
 		case "prefs":

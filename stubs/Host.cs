@@ -83,7 +83,7 @@ namespace UnityEngine
 			foreach (var m in Behaviours ())
 				if (Runs (m) && !m.started) {
 					m.started = true;
-					if (Call (m, "Start") is IEnumerator e) Start (m, e);
+					Send (m, "Start");
 				}
 			for (; fixedTime + Time.fixedDeltaTime <= time + 1e-6; fixedTime += Time.fixedDeltaTime)
 				foreach (var m in Behaviours ()) if (Runs (m) && m.started) Call (m, "FixedUpdate");
@@ -124,6 +124,16 @@ namespace UnityEngine
 			return true;
 		}
 
+		// a touches b (OnTriggerStay) after every frame for the time; false if they never touched.
+		public static bool Stay (string a, string b, float seconds) {
+			bool touched = false;
+			for (int n = (int)Math.Round (seconds / 0.02); n > 0; n--) {
+				Frame ();
+				touched |= Contact (GameObject.Find (a), GameObject.Find (b), "OnTriggerStay");
+			}
+			return touched;
+		}
+
 		public static Component[] Components (GameObject g) { return g.components.ToArray (); }
 
 		static List<MonoBehaviour> Behaviours () {
@@ -161,6 +171,13 @@ namespace UnityEngine
 			if (!more) { routines.Remove (r); return; }
 			r.wake = r.body.Current is WaitForSeconds w ? time + w.seconds : time;
 			if (!routines.Contains (r)) routines.Add (r);
+		}
+
+		// Calls a script's method by name; one that returns IEnumerator runs as a coroutine, as in Unity.
+		internal static object Send (MonoBehaviour m, string name, object arg = null) {
+			object r = Call (m, name, arg == null ? new object[0] : new[] { arg });
+			if (r is IEnumerator e) Start (m, e);
+			return r;
 		}
 
 		// Calls a method by name at any access level; Missing when the target has none.

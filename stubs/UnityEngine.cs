@@ -110,11 +110,8 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider> (); } }
 		public void SendMessage (string method, object arg = null) {
 			bool found = false;
-			foreach (var m in components.OfType<MonoBehaviour> ().ToArray ()) {
-				object r = Host.Call (m, method, arg == null ? new object[0] : new[] { arg });
-				if (r is IEnumerator e) Host.Start (m, e);
-				found |= r != Host.Missing;
-			}
+			foreach (var m in components.OfType<MonoBehaviour> ().ToArray ())
+				found |= Host.Send (m, method, arg) != Host.Missing;
 			if (!found) Console.WriteLine ("SendMessage " + method + " has no receiver!");
 		}
 
@@ -182,7 +179,7 @@ namespace UnityEngine
 		public void StartCoroutine (IEnumerator routine) { Host.Start (this, routine); }
 		public void StartCoroutine (string method) { StartCoroutine (method, null); }
 		public void StartCoroutine (string method, object arg) {
-			if (Host.Call (this, method, arg == null ? new object[0] : new[] { arg }) is IEnumerator e) Host.Start (this, e);
+			Host.Send (this, method, arg);
 		}
 		public void InvokeRepeating (string method, float time, float repeatRate) { Host.invokes.Add (new Host.Invoke (this, method, Host.time + time, repeatRate)); }
 		public void CancelInvoke (string method) { Host.invokes.RemoveAll (i => i.owner == this && i.method == method); }

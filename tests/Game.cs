@@ -36,14 +36,6 @@ public abstract class Game : IDisposable
 		Host.Frame ();
 	}
 
-	// a touches b (OnTriggerStay) every frame for the time.
-	protected static void Stay (string a, string b, float seconds) {
-		for (int n = (int)Math.Round (seconds / 0.02f); n > 0; n--) {
-			Host.Frame ();
-			Host.Contact (Find (a), Find (b), "OnTriggerStay");
-		}
-	}
-
 	// Runs frames until the condition holds; false if it never did within the time.
 	protected static bool WaitFor (Func<bool> condition, float seconds) {
 		for (int n = (int)(seconds / 0.02f); n > 0 && !condition (); n--) Host.Frame ();

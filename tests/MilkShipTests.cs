@@ -11,9 +11,9 @@ public class MilkShipTests : Game
 	public void VehicleAtTheShopFillsItWithBottles () {
 		Open (2);
 		Slider slider = Find ("FillSlider").GetComponent<Slider> ();
-		Stay ("MilkShop", "Vehicle", 1);
+		Host.Stay ("MilkShop", "Vehicle", 1);
 		Assert.InRange (slider.value, 0.9f, 1.1f);
-		Stay ("MilkShop", "Vehicle", 3);
+		Host.Stay ("MilkShop", "Vehicle", 3);
 		Assert.Equal (3, slider.value);
 		Assert.Equal ("3", Find ("MilkBottleNum").GetComponent<Text> ().text);
 		Assert.False (Find ("MilkShop").GetComponent<Renderer> ().enabled);
@@ -22,20 +22,20 @@ public class MilkShipTests : Game
 	[Fact]
 	public void PlayerAtTheShopEmptiesTheTankerAtOnceOrInSteps () {
 		Open (2);
-		Stay ("MilkShop", "Player", 11);
+		Host.Stay ("MilkShop", "Player", 11);
 		Assert.Equal (0, Tank ());
 		Assert.Equal (Vector3.zero, Position ("LevelSuccessPanel"));
 
 		Open (3);
-		Stay ("MilkShop", "Player", 6);
+		Host.Stay ("MilkShop", "Player", 6);
 		Assert.Equal (0.7f, Tank ());
 		Assert.False (Find ("MilkShop").GetComponent<Collider> ().enabled);
 		Wait (3);
-		Stay ("House1", "Player", 11);
+		Host.Stay ("House1", "Player", 11);
 		Assert.Equal (1, Tank ());
 		Assert.True (Find ("House1").GetComponent<ParticleEmitter> ().enabled);
 		Assert.True (Find ("MilkShop").GetComponent<Collider> ().enabled);
-		Stay ("MilkShop", "Player", 0.1f);
+		Host.Stay ("MilkShop", "Player", 0.1f);
 		Assert.Equal (0.3f, Tank ());
 		Assert.Equal (new Vector3 (0, -20, 0), Position ("LevelSuccessPanel"));
 	}
@@ -43,11 +43,11 @@ public class MilkShipTests : Game
 	[Fact]
 	public void VehicleAtEachHouseDeliversABottleAndTheLastCompletes () {
 		Open (4);
-		Stay ("House1", "Vehicle", 4);
+		Host.Stay ("House1", "Vehicle", 4);
 		Assert.True (Find ("House1").GetComponent<Renderer> ().enabled);
-		Stay ("MilkShop", "Vehicle", 4);
+		Host.Stay ("MilkShop", "Vehicle", 4);
 		for (int i = 1; i <= 3; i++) {
-			Stay ("House" + i, "Vehicle", 4);
+			Host.Stay ("House" + i, "Vehicle", 4);
 			Assert.Equal (i + "/3", Find ("DropPoints_Num").GetComponent<Text> ().text);
 			Assert.Equal ((3 - i).ToString (), Find ("MilkBottleNum").GetComponent<Text> ().text);
 		}
