@@ -38,7 +38,7 @@ static class Program
 		case "stay":
 			if (!Host.Stay (w[1], w[2], Number (w[3]))) Console.WriteLine ("no contact");
 			break;
-		case "show": Show (Find (w[1])); break;
+		case "show": Show (Find (string.Join (" ", w.Skip (1)))); break;
 		case "prefs":
 			int v = PlayerPrefs.GetInt (w[1], int.MinValue);
 			Console.WriteLine (w[1] + " = " + (v == int.MinValue ? "(not set)" : v.ToString ()));
@@ -51,8 +51,10 @@ static class Program
 	static GameObject Find (string name) { return GameObject.Find (name) ?? throw new Exception ("no active object " + name); }
 	static object Arg (string s) { return int.TryParse (s, out int n) ? n : GameObject.Find (s) ?? (object)s; }
 	static void Contact (string a, string b, string message) {
-		if (!Host.Contact (Find (a), Find (b), message)) Console.WriteLine ("no contact");
+		if (!Host.Contact (Touchable (a), Touchable (b), message)) Console.WriteLine ("no contact");
 	}
+	// Of the active objects of that name, the first whose collider is on; else as Find.
+	static GameObject Touchable (string name) { return Host.Named (name).FirstOrDefault (g => g.collider && g.collider.enabled) ?? Find (name); }
 
 	static void Show (GameObject g) {
 		Console.WriteLine (g.name + ": active " + g.activeSelf + ", tag " + g.tag + ", position " + g.transform.position + ", rotation " + g.transform.rotation + ", localScale " + g.transform.localScale);
@@ -61,6 +63,7 @@ static class Program
 			const BindingFlags own = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
 			foreach (FieldInfo f in c.GetType ().GetFields (own)) s += ", " + f.Name + " " + Format (f.GetValue (c));
 			foreach (PropertyInfo p in c.GetType ().GetProperties (own)) s += ", " + p.Name + " " + Format (p.GetValue (c));
+			if (c is Animator an) foreach (var p in Host.Parameters (an)) s += ", " + p.Key + " " + Format (p.Value);
 			Console.WriteLine (s);
 		}
 		foreach (Transform t in g.transform) Console.WriteLine ("  child " + t.name + (t.gameObject.activeSelf ? " (active)" : " (inactive)"));

@@ -135,6 +135,8 @@ namespace UnityEngine
 		}
 
 		public static Component[] Components (GameObject g) { return g.components.ToArray (); }
+		public static GameObject[] Named (string name) { return world.Where (g => g.name == name && g.activeInHierarchy).ToArray (); }
+		public static Dictionary<string, object> Parameters (Animator a) { return a.parameters; }
 
 		static List<MonoBehaviour> Behaviours () {
 			return world.Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToList ();

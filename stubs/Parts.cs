@@ -12,7 +12,7 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		public RuntimeAnimatorController runtimeAnimatorController;
-		Dictionary<string, object> parameters = new Dictionary<string, object> ();
+		internal Dictionary<string, object> parameters = new Dictionary<string, object> ();
 		public int state;
 
 		public void SetBool (string name, bool value) { parameters[name] = value; }
