@@ -51,10 +51,8 @@ static class Program
 	static GameObject Find (string name) { return GameObject.Find (name) ?? throw new Exception ("no active object " + name); }
 	static object Arg (string s) { return int.TryParse (s, out int n) ? n : GameObject.Find (s) ?? (object)s; }
 	static void Contact (string a, string b, string message) {
-		if (!Host.Contact (Touchable (a), Touchable (b), message)) Console.WriteLine ("no contact");
+		if (!Host.Contact (Host.Touchable (a) ?? Find (a), Host.Touchable (b) ?? Find (b), message)) Console.WriteLine ("no contact");
 	}
-	// Of the active objects of that name, the first whose collider is on; else as Find.
-	static GameObject Touchable (string name) { return Host.Named (name).FirstOrDefault (g => g.collider && g.collider.enabled) ?? Find (name); }
 
 	static void Show (GameObject g) {
 		Console.WriteLine (g.name + ": active " + g.activeSelf + ", tag " + g.tag + ", position " + g.transform.position + ", rotation " + g.transform.rotation + ", localScale " + g.transform.localScale);

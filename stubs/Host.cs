@@ -118,7 +118,7 @@ namespace UnityEngine
 
 		// Delivers a contact message to a's scripts, when both colliders are on.
 		public static bool Contact (GameObject a, GameObject b, string message) {
-			if (!a || !b || !a.activeInHierarchy || !b.activeInHierarchy || !a.collider || !b.collider || !a.collider.enabled || !b.collider.enabled) return false;
+			if (!Touches (a) || !Touches (b)) return false;
 			object arg = message == "OnCollisionEnter" ? new Collision { collider = b.collider } : (object)b.collider;
 			foreach (var m in a.components.OfType<MonoBehaviour> ().ToArray ()) Call (m, message, arg);
 			return true;
@@ -134,8 +134,11 @@ namespace UnityEngine
 			return touched;
 		}
 
+		// Of the objects of that name, the first whose collider is on; null if none is.
+		public static GameObject Touchable (string name) { return world.FirstOrDefault (g => g.name == name && Touches (g)); }
+		static bool Touches (GameObject g) { return g && g.activeInHierarchy && g.collider && g.collider.enabled; }
+
 		public static Component[] Components (GameObject g) { return g.components.ToArray (); }
-		public static GameObject[] Named (string name) { return world.Where (g => g.name == name && g.activeInHierarchy).ToArray (); }
 		public static Dictionary<string, object> Parameters (Animator a) { return a.parameters; }
 
 		static List<MonoBehaviour> Behaviours () {
