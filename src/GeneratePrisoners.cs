@@ -236,7 +236,7 @@ public class GeneratePrisoners : MonoBehaviour
 					policeCount = 2;
 					positionPrisoners = new Vector3(Random.Range(ReferenceObject[rnint].transform.position.x,ReferenceObject[rnint].transform.position.x-12 ), prisoner.transform.position.y, Random.Range(ReferenceObject[rnint].transform.position.z, ReferenceObject[rnint].transform.position.z+12));
 					isPoliceAvail = true;
-					hasShield = true;
+					hasShield = false;
 					break;
 
 				case 6:

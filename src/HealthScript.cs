@@ -24,7 +24,8 @@ public class HealthScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {	
-		prisonerDeathCount = 0;
+		if (this.gameObject.tag == "Player") // once a level: prisoners start as they spawn, after some have died
+			prisonerDeathCount = 0;
 
 		GPrisoner = GameObject.Find ("generatePrisons").GetComponent<GeneratePrisoners>();
 		print (GPrisoner.prisonersCount);
@@ -169,6 +170,14 @@ public class HealthScript : MonoBehaviour {
 
 		if (this.gameObject.tag == "Prisoner") {
 
+			decValue = (value / MaxHealth) * maxBarScale;
+			if (Bar.transform.localScale.y - decValue < 0) {
+				decValue = Bar.transform.localScale.y;
+			}
+
+			Bar.transform.localScale = new Vector3 (Bar.transform.localScale.x, 
+				Bar.transform.localScale.y - decValue, Bar.transform.localScale.z);
+
 			if (Bar.transform.localScale.y <= 0) { //player or prisoners don't have health 
 				if (this.gameObject.tag == "Player") {
 					if (GPrisoner.CanDie == true && isDead == false) {
@@ -180,18 +189,9 @@ public class HealthScript : MonoBehaviour {
 					}
 				}
 			}
-
-			else {
-				decValue = (value / MaxHealth) * maxBarScale;
-				if (Bar.transform.localScale.y - decValue < 0) {
-					decValue = Bar.transform.localScale.y;
-				}
-
-				Bar.transform.localScale = new Vector3 (Bar.transform.localScale.x, 
-					Bar.transform.localScale.y - decValue, Bar.transform.localScale.z);
-				
-			}
 		} else if (this.gameObject.tag == "Player") {
+			PlayerSlider.value = (currentHealth / MaxHealth);
+
 			if (PlayerSlider.value <= 0) { //player or prisoners don't have health 
 				if (this.gameObject.tag == "Player") {
 					if (GPrisoner.CanDie == true && isDead == false) {
@@ -202,10 +202,6 @@ public class HealthScript : MonoBehaviour {
 						StartCoroutine (PrisonerDeath ());
 					}
 				}
-			}
-			else {
-				PlayerSlider.value = (currentHealth / MaxHealth);
-
 			}
 		}
 

@@ -34,7 +34,7 @@ public class MainMenu : MonoBehaviour
 		LevelButtons = new GameObject[8];
 		Time.timeScale = 1;
 
-		PlayerPrefs.SetInt("Sound" , 1);
+		PlayerPrefs.SetInt("Sound" , PlayerPrefs.GetInt("Sound",1));
 		btnTap = GameObject.Find("BtnTap").GetComponent<AudioSource>();
 
 		if(PlayerPrefs.GetInt("Sound",1)==1){}
@@ -55,7 +55,8 @@ public class MainMenu : MonoBehaviour
 					
 				if(! GameObject.Find("BGsound").GetComponent<AudioSource>().isPlaying)
 				{
-					GameObject.Find("BGsound").GetComponent<AudioSource>().Play();
+					if(PlayerPrefs.GetInt("Music",1) == 1)
+						GameObject.Find("BGsound").GetComponent<AudioSource>().Play();
 				}else
 				{
 					GameObject.Find("BGsound").AddComponent<TweenVolume>();
@@ -300,7 +301,7 @@ public class MainMenu : MonoBehaviour
 	
 	public void MusicBtnPressed()
 	{
-		if( PlayerPrefs.GetInt("Music") == 1 )
+		if( PlayerPrefs.GetInt("Sound") == 1 )
 		{
 			btnTap.Play();
 		}

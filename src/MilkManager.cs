@@ -56,6 +56,7 @@ public class MilkManager : MonoBehaviour
 	IEnumerator Delay() {
 		yield return new WaitForSeconds(3);
 		emptyCount ++;
+		rate = 0; // the next stage empties from its start
 		Debug.Log(emptyCount);
 	}
 	public void EmptyMilkTanker ()

@@ -17,7 +17,7 @@ public class RandomIdleAnim : MonoBehaviour {
 			} else {
 				currentTime = 0;
 				this.gameObject.GetComponent<Animator>().SetBool ("RandomIdle"+ lastIndex, false);
-				lastIndex = Random.Range (0, 5);
+				lastIndex = Random.Range (1, 5);
 				this.gameObject.GetComponent<Animator>().SetBool ("RandomIdle" + lastIndex, true);
 			}
 		} else {

@@ -16,7 +16,12 @@ public class AdsTests : Game
 		Assert.Null (Find ("AdHelper"));
 
 		TimerHandler.SetTimer ();
-		for (int i = 0; i < 30 && TimerHandler.aTime.Enabled; i++) Thread.Sleep (100);
+		Thread.Sleep (1500);
+		Assert.DoesNotContain ("Chartboost Time Event", Printed);
+		for (int i = 0; i < 30 && TimerHandler.aTime.Enabled; i++) {
+			Thread.Sleep (100);
+			Host.Frame ();
+		}
 		Assert.False (TimerHandler.aTime.Enabled);
 		Assert.Equal (2, Printed.Split ("interstitial shown: Home Screen").Length - 1);
 	}

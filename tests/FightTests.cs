@@ -66,8 +66,6 @@ public class FightTests : Game
 		Assert.NotNull (Find ("BloodParticle(Clone)"));
 		Hit (prisoner);
 		Assert.Equal (0, bar.localScale.y);
-		Assert.False (Health (prisoner).isDead);
-		Hit (prisoner);
 		Assert.True (Health (prisoner).isDead);
 	}
 
@@ -101,6 +99,19 @@ public class FightTests : Game
 	}
 
 	[Fact]
+	public void PrisonersDownBeforeTheLastSpawnsStillCount () {
+		Play ("easy", 2);
+		Wait (1);
+		GameObject first = Prisoners ().First ();
+		while (!Health (first).isDead) Hit (first);
+		Wait (15);
+		foreach (GameObject p in Prisoners ())
+			while (!Health (p).isDead) Hit (p);
+		Wait (4);
+		Assert.Equal ("3 / 3", Find ("PrisonerCountText").GetComponent<Text> ().text);
+	}
+
+	[Fact]
 	public void OnLevel8TheGangsterMustGoDownToo () {
 		Play ("medium", 8);
 		Wait (15);
@@ -120,7 +131,8 @@ public class FightTests : Game
 		Wait (1);
 		GameObject prisoner = Prisoners ().Single (), player = Find ("Player");
 		Hit (prisoner);
-		while (!Health (player).isDead) Swing (prisoner, player);
+		for (int i = 0; i < 10; i++) Swing (prisoner, player);
+		Assert.True (Health (player).isDead);
 		Assert.NotNull (Find ("EndCam"));
 		Wait (11);
 		Assert.True (Find ("LevelFailSound").GetComponent<AudioSource> ().isPlaying);

@@ -86,6 +86,9 @@ public class MenuTests : Game
 		Call ("MainMenu", "SoundBtnPressed");
 		Assert.Equal (0, PlayerPrefs.GetInt ("Sound"));
 		Assert.Equal (0, Find ("SoundBtn").GetComponent<RawImage> ().color.a);
+		Host.Load (0);
+		Wait (1);
+		Assert.Equal (0, PlayerPrefs.GetInt ("Sound"));
 		Call ("MainMenu", "SoundBtnPressed");
 		Assert.Equal (1, PlayerPrefs.GetInt ("Sound"));
 		Assert.Equal ("SoundOn", Find ("SoundBtn").GetComponent<RawImage> ().texture.name);
@@ -98,6 +101,9 @@ public class MenuTests : Game
 		Call ("MainMenu", "MusicBtnPressed");
 		Assert.False (music.isPlaying);
 		Assert.Equal (0, PlayerPrefs.GetInt ("Music"));
+		Host.Load (0);
+		Wait (1);
+		Assert.False (music.isPlaying);
 		Call ("MainMenu", "MusicBtnPressed");
 		Assert.True (music.isPlaying);
 	}

@@ -36,6 +36,8 @@ public class MilkShipTests : Game
 		Assert.True (Find ("House1").GetComponent<ParticleEmitter> ().enabled);
 		Assert.True (Find ("MilkShop").GetComponent<Collider> ().enabled);
 		Host.Stay ("MilkShop", "Player", 0.1f);
+		Assert.InRange (Tank (), 0.68f, 0.7f);
+		Host.Stay ("MilkShop", "Player", 5);
 		Assert.Equal (0.3f, Tank ());
 		Assert.Equal (new Vector3 (0, -20, 0), Position ("LevelSuccessPanel"));
 	}
