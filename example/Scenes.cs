@@ -1,5 +1,5 @@
 // The scenes of the build list, built as the engine would load them: only what the scripts look up by
-// name, tag or field (shared/SCENES.md). Art is a blank placeholder object.
+// name, tag or field. Art is a blank placeholder object.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

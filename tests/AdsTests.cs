@@ -3,7 +3,7 @@ using SelteMex;
 using UnityEngine;
 using Xunit;
 
-// Ads helper (job 27).
+// Ads helper.
 public class AdsTests : Game
 {
 	[Fact]

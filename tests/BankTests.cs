@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Bank, scene 5 (jobs 23-25).
+// Bank, scene 5.
 public class BankTests : Game
 {
 	static GameObject Bank () { return Find ("GameManager"); }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Prison fight, scene 1 (jobs 11-17), played from the menu.
+// Prison fight, scene 1, played from the menu.
 public class FightTests : Game
 {
 	static GameObject[] Prisoners () { return GameObject.FindGameObjectsWithTag ("Prisoner").Where (g => g.name == "prisoner(Clone)").ToArray (); }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Main menu, scene 0 (jobs 1-10).
+// Main menu, scene 0.
 public class MenuTests : Game
 {
 	[Fact]

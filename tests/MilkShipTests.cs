@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Milk round, scenes 2-4 (jobs 18-22), and the ship, scene 6 (job 26).
+// Milk round, scenes 2-4, and the ship, scene 6.
 public class MilkShipTests : Game
 {
 	static float Tank () { return Find ("TankFill").GetComponent<Image> ().fillAmount; }
