@@ -48,7 +48,7 @@ public class GeneratePrisoners : MonoBehaviour
 	Vector3 positionPrisoners;
 	int rnint=0;
 	GameObject[] TempPolice;
-	GameObject[] prefabCount;
+	GameObject[] spawnedPrisoners;
 	int policeINdex=0;
 
 	int count;
@@ -387,10 +387,10 @@ public class GeneratePrisoners : MonoBehaviour
 
 		// With int arguments this returns a whole number from 2 to 5.
 		float prisonerSpeed = Random.Range(2,6);
-		prefabCount = new GameObject[prisonersCount];
+		spawnedPrisoners = new GameObject[prisonersCount];
 		GameObject prefab = Instantiate(prisoner,positionPrisoners,prisoner.transform.rotation) as GameObject;
 		Player.GetComponent<Radar>().createRadarObjects(prefab);
-		prefabCount[PrefabIndex] = prefab;
+		spawnedPrisoners[PrefabIndex] = prefab;
 
 		// Police are created once, by whichever spawn runs first. Every later spawn reuses
 		// TempPolice.
@@ -421,7 +421,7 @@ public class GeneratePrisoners : MonoBehaviour
 		if(canCreatePolice && policeCount == prisonersCount)
 		{
 			print ("EQUAL");
-			prefabCount[PrefabIndex].GetComponent<NavAgentMove>().FollowObject = TempPolice[PrefabIndex];
+			spawnedPrisoners[PrefabIndex].GetComponent<NavAgentMove>().FollowObject = TempPolice[PrefabIndex];
 		}
 		else if(canCreatePolice && policeCount > 1)
 		{
@@ -431,11 +431,11 @@ public class GeneratePrisoners : MonoBehaviour
 			{
 				if(PrefabIndex%2 == 0)
 				{
-					prefabCount[PrefabIndex].GetComponent<NavAgentMove>().FollowObject = TempPolice[0];
+					spawnedPrisoners[PrefabIndex].GetComponent<NavAgentMove>().FollowObject = TempPolice[0];
 				}
 				else
 				{
-					prefabCount[PrefabIndex].GetComponent<NavAgentMove>().FollowObject = TempPolice[1];
+					spawnedPrisoners[PrefabIndex].GetComponent<NavAgentMove>().FollowObject = TempPolice[1];
 				}
 			}
 			
@@ -445,11 +445,11 @@ public class GeneratePrisoners : MonoBehaviour
 			print ("OTHER");
 			if(isPoliceAvail)
 			{
-				foreach(GameObject meShit in prefabCount)
+				foreach(GameObject spawnedPrisoner in spawnedPrisoners)
 				{
-					if(meShit != null)
+					if(spawnedPrisoner != null)
 					{
-						meShit.GetComponent<NavAgentMove>().FollowObject = TempPolice[0];
+						spawnedPrisoner.GetComponent<NavAgentMove>().FollowObject = TempPolice[0];
 					}
 				}
 			}
