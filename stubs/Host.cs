@@ -119,7 +119,7 @@ namespace UnityEngine
 		// Delivers a contact message to a's scripts, when both colliders are on.
 		public static bool Contact (GameObject a, GameObject b, string message) {
 			if (!Touches (a) || !Touches (b)) return false;
-			object arg = message == "OnCollisionEnter" ? new Collision { collider = b.collider } : (object)b.collider;
+			object arg = message == "OnCollisionEnter" ? new Collision { collider = b.collider } : b.collider;
 			foreach (var m in a.components.OfType<MonoBehaviour> ().ToArray ()) Call (m, message, arg);
 			return true;
 		}
